@@ -406,9 +406,6 @@ public class GamePlay : MonoBehaviour
             lastUi=0;
             SetActiveItem(tempObj);
         }
-        // This runs before this level's score is added to TotalScore, so the score thresholds are
-        // checked against the earlier total.
-        Achivement();
 		ShowInterstitial();
         // Level score is 1000 per parked spot, plus 500 per remaining life, plus 20 per whole
         // second left. With 5 parks, 2 lives and 30.7 s left: 5000 + 1000 + 600 = 6600.
@@ -416,6 +413,8 @@ public class GamePlay : MonoBehaviour
         int tempScore = PlayerPrefs.GetInt("TotalScore");
         tempScore += tempLevel;
         PlayerPrefs.SetInt("TotalScore", tempScore);
+        // Checked once this level's score counts in TotalScore.
+        Achivement();
         Text score = GameObject.Find("score_txt").GetComponent<Text>();
         score.transform.localScale=new Vector2(0.85f,0.85f);
         score.text = "Score : " + tempLevel;
@@ -575,9 +574,9 @@ public class GamePlay : MonoBehaviour
 
     private void Achivement(){
 
-        // Level thresholds read the Car1Level preference. Nothing is reported unless the local
+        // Level thresholds read the LevelCompleted preference. Nothing is reported unless the local
         // user is authenticated, and a met threshold is reported again on every completion.
-        int lastLevel = PlayerPrefs.GetInt("Car1Level");
+        int lastLevel = PlayerPrefs.GetInt("LevelCompleted");
         if (lastLevel >= 10 && Social.localUser.authenticated == true )
         {       
             Social.ReportProgress(achievement1, 100.0, (bool success) => {

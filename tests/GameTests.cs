@@ -45,4 +45,21 @@ public class GameTests
         Assert.Contains("| time 99 |", status);
         Assert.Contains(" free |", status);
     }
+
+    [Fact]
+    public void AchievementsCountTheLevelsScore()
+    {
+        string[] play = { "wait 5", "click startGame", "park", "park", "park", "park", "park", "wait 2" };
+        Start("Level10");
+        Run("pref LevelCompleted 9", "pref TotalScore 99000", "signin");
+        Run(play);
+        Assert.Contains("ReportProgress YOUR_ACHIEVEMENT_ID_1 ", output.ToString());
+        Assert.Contains("ReportProgress YOUR_ACHIEVEMENT_ID_3 ", output.ToString());
+        Assert.DoesNotMatch("ACHIEVEMENT_ID_[245]", output.ToString());
+        Social.localUser.authenticated = false;
+        output.GetStringBuilder().Clear();
+        Run("click Retry");
+        Run(play);
+        Assert.DoesNotContain("ReportProgress", output.ToString());
+    }
 }
