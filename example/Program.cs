@@ -115,7 +115,7 @@ public class Program
             + " | volumes " + MasterAudio.PlaylistMasterVolume + " " + MasterAudio.MasterVolumeLevel;
     }
 
-    static string Text(string name)
+    public static string Text(string name)
     {
         return GameObject.Find(name).GetComponent<Text>().text;
     }

@@ -27,14 +27,13 @@ public class GameTests
     }
 
     static GameObject Find(string name) { return GameObject.Find(name); }
-    static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 
     [Fact]
     public void ALevelStarts()
     {
         Start("Level1");
         Assert.Contains("| panels 6 | P_txt 3  /  F : 5 |", Run("wait 0.02"));
-        Assert.Equal("3", Text("Countdown"));
+        Assert.Equal("3", Program.Text("Countdown"));
         Assert.Equal(100, timer.timeLeft);
         Assert.True(Find("Car1").rigidbody.isKinematic);
         Assert.NotNull(Find("Spot1"));
