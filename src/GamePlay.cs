@@ -461,7 +461,9 @@ public class GamePlay : MonoBehaviour
     }
     public void levelFailed()
     {
-		
+		// Like LeveComplete, a round ends once: later calls for it return here.
+		if (!GameStart)
+			return;
 		ShowInterstitial();
         GameStart = false;
         tempObj = new int[1] { 1 };//Level Faild Ui

@@ -99,8 +99,9 @@ public class GameTests
         Assert.Equal(1100, PlayerPrefs.GetInt("TotalScore"));
 
         Start("Level1");
-        Run("wait 5", "click startGame", "hit", "wait 1.52", "hit", "wait 1.52", "park", "park", "park", "park", "park", "hit");
+        Run("wait 5", "click startGame", "hit", "wait 1.52", "hit", "wait 1.52", "park", "park", "park", "park", "park", "hit", "hit");
         Assert.Contains("| panels 1 |", Run("wait 1.5"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("TotalScore"));
     }
 
     [Fact]
