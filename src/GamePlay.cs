@@ -84,7 +84,7 @@ public class GamePlay : MonoBehaviour
         
     }
 
-    System.Collections.IEnumerator Initializ()
+    IEnumerator Initializ()
     {
         changeCamera();
         loadCar();
@@ -166,7 +166,7 @@ public class GamePlay : MonoBehaviour
             }
             objContainer = parkingArea[CarNumber - 1];
             Debug.Log(objContainer.transform.childCount);
-            totalObject = (float)objContainer.transform.childCount;
+            totalObject = objContainer.transform.childCount;
         }
        
         life = 3;
@@ -184,7 +184,7 @@ public class GamePlay : MonoBehaviour
         // ParkingAreaLeft counts down, and the current target is parkingArea[totalParking -
         // ParkingAreaLeft]. With 5 areas the first target is index 0, and after two parks it is
         // index 2.
-        ParkingAreaLeft = totalParking / 1;
+        ParkingAreaLeft = totalParking;
         Debug.Log(totalParking + " " + ParkingAreaLeft);
 
         onNewTarget();
@@ -235,7 +235,7 @@ public class GamePlay : MonoBehaviour
             Debug.Log(totalParking - ParkingAreaLeft);
             parkingArea[totalParking - ParkingAreaLeft].SetActive(true);
             objContainer = parkingArea[totalParking - ParkingAreaLeft];
-            totalObject = (float)objContainer.transform.childCount;
+            totalObject = objContainer.transform.childCount;
         }
     }
     public IEnumerator collisioneffect()
@@ -695,7 +695,7 @@ public class GamePlay : MonoBehaviour
     private void RequestInterstitial()
     {
 		// "SG" picks the first ad unit. Any other value, including an unset key, picks the second.
-		admobid =PlayerPrefs.GetString("Admob");;
+		admobid =PlayerPrefs.GetString("Admob");
 		string adUnitId;
 		if(admobid == "SG")
 		{
