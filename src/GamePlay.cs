@@ -225,7 +225,7 @@ public class GamePlay : MonoBehaviour
         parkingArea[totalParking - (ParkingAreaLeft)].SetActive(true);
         PText.text = (life + "  /  F : " + ParkingAreaLeft.ToString());
     }
-    public void enemyDown()
+    public void onParked()
     {
         // StartCoroutine runs playAnimation up to its first yield right away. ParkingAreaLeft is
         // therefore already decremented below, and the next spot is the one activated.

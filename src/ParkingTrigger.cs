@@ -12,7 +12,7 @@ public class ParkingTrigger : MonoBehaviour
         GamePlay.respawnObject = gameObject;
         // Only the current target counts, so each spot counts once.
         if (gameObject == GamePlay.objContainer && GamePlay.ParkingAreaLeft > 0)
-            GameObject.Find("GamePlay").GetComponent<GamePlay>().enemyDown();
+            GameObject.Find("GamePlay").GetComponent<GamePlay>().onParked();
     }
 
     void OnCollisionEnter(Collision collision)
