@@ -385,8 +385,8 @@ public class GamePlay : MonoBehaviour
         GameStart = false;
         Players[CarNumber - 1].rigidbody.isKinematic = true;
         // The stored value only ever rises, so replaying an earlier level keeps later progress.
-        int temint = PlayerPrefs.GetInt("LevelCompleted");
-        if (currentlevel > temint)
+        int levelCompleted = PlayerPrefs.GetInt("LevelCompleted");
+        if (currentlevel > levelCompleted)
         {
             PlayerPrefs.SetInt("LevelCompleted", currentlevel);
         }
